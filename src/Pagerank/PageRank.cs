@@ -38,7 +38,7 @@ namespace Pagerank {
         }
 
         public void MapReduceRank() {
-            
+            new PagerankMapReduce().Rank();
         }
 
         public void Rank() {
