@@ -68,7 +68,7 @@ namespace Pagerank {
             Assert.Contains("Result for q40", given);
             foreach (string output in new[] { given, own }) {
                 double[] last = output.Split('\n').Where(l => l.Contains("\tResult "))
-                    .Select(l => double.Parse(l.Substring(l.IndexOf("Result ") + 7))).TakeLast(4).ToArray();
+                    .Select(l => Numbers(l).Last()).TakeLast(4).ToArray();
                 AssertNear(expected, last, 1e-3);
             }
         }
