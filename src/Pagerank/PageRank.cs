@@ -11,10 +11,10 @@ namespace Pagerank {
         double[][] _orgMatrix;
 
         public PageRank() {
-            InitMartix();
+            InitMatrix();
         }
 
-        private void InitMartix() {
+        private void InitMatrix() {
             double[,] nodes ={ {0,0.5,0.5,0,0.5},
                                         {0.25,0,0,0,0},
                                         {0.25,0,0,1,0.5},
