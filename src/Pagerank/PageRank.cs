@@ -49,7 +49,7 @@ namespace Pagerank {
             PrintMatrix(sMatrix.Array);
             Console.WriteLine("U Matrix is:");
             PrintMatrix(oneMatrix.Array);
-            GeneralMatrix Gmatrix = sMatrix.Multiply(A) + oneMatrix.Multiply((double)((1 - A) / NODE_COUNT));
+            GeneralMatrix Gmatrix = sMatrix.Multiply(A) + oneMatrix.Multiply((1 - A) / NODE_COUNT);
             Console.WriteLine("Algorithm is :G=aS+((1-a)*1/n)*U");
             Console.WriteLine("G Matrix is:");
             PrintMatrix(Gmatrix.Array);

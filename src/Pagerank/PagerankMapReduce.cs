@@ -21,7 +21,7 @@ namespace Pagerank {
                     for (int col = 0; col < NODE_COUNT; col++) {
                         qr[row] += G[row, col] * q[col];
                     }
-                    qr[row] = (double)(qr[row]*A + (1 - A) / NODE_COUNT);
+                    qr[row] = qr[row]*A + (1 - A) / NODE_COUNT;
                 }
                 bResult = true;
                 for (int i = 0; i < q.Length; i++) {
