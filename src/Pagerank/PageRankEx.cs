@@ -47,12 +47,12 @@ namespace Pagerank {
 
         private float[] Sumq(float[,] qParts) {
             int size = qParts.GetLength(1);
-            float[] G = new float[size];
+            float[] q = new float[size];
             for (int j = 0; j < size; j++) {
                 for (int i = 0; i < qParts.GetLength(0); i++)
-                    G[j] += qParts[i, j];
+                    q[j] += qParts[i, j];
             }
-            return G;
+            return q;
         }
 
         protected void Printq(float[] qn, int n) {
