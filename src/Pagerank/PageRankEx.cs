@@ -28,13 +28,12 @@ namespace Pagerank {
 
             for (int i = 0; i < x; i++) {
                 int pos = 0;
-                float[] qc = (float[])qn.Clone();
                 float[,] qResults = new float[G.GetLength(0), size];
                 for (int j = 0; j < G.GetLength(0); j++) {
                     for (int col = 0; col < size; col++) {
                         float result = 0;
                         for (int row = 0; row < G.GetLength(1); row++) {
-                            result += qc[pos + row]*G[j, row, col];
+                            result += qn[pos + row]*G[j, row, col];
                         }
                         qResults[j, col] = result;
                     }
